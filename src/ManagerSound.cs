@@ -79,11 +79,3 @@ public class ManagerSound : MonoBehaviour {
         Sources.Add(NewSource);
     }    
 }
-public enum Sounds
-{
-    eat,
-    eatKl,
-    fire,
-    hit,
-    jump
-}    

@@ -22,7 +22,7 @@ public class raven : MonoBehaviour {
 	void StartPath()
 	{
 		// Linear ease keeps the speed even along the curved path.
-		transform.DOLocalPath(WayPoints, Duration, PathType.CatmullRom, PathMode.Full3D, 10, Color.white).SetEase(Ease.Linear);
+		transform.DOLocalPath(WayPoints, Duration, PathType.CatmullRom, PathMode.Full3D, 10, Color.white).SetEase(Ease.Linear).OnWaypointChange(OnReachWayPoint);
 	}
 	private void OnReachWayPoint(int i)
 	{
