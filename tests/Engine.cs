@@ -25,4 +25,25 @@ public abstract class Engine : IDisposable
     }
 
     protected static void Click(UnityEngine.UI.Button button) => button.onClick.Invoke();
+
+    /// <summary>GameScene on that saved level, after its first frame (the map is loaded).</summary>
+    protected static SceneSetup Play(int level)
+    {
+        PlayerPrefs.SetInt("level", level);
+        var scene = SceneSetup.Build();
+        EngineLoop.Frame(0.02f);
+        return scene;
+    }
+
+    /// <summary>Sends a trigger to the object, as Unity's physics would.</summary>
+    protected static void Touch(Component target, GameObject other) =>
+        target.SendMessage("OnTriggerEnter2D", other.GetComponent<Collider2D>());
+
+    protected static GameObject Tagged(string tag, string name = null)
+    {
+        var go = SceneSetup.Make(name ?? tag, null, tag);
+        go.AddComponent<BoxCollider2D>().isTrigger = true;
+        go.SetActive(true);
+        return go;
+    }
 }
