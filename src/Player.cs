@@ -1461,7 +1461,7 @@ public class Player : MonoBehaviour
                 animator.GetComponent<SpriteRenderer>().sortingOrder = -5;
                 if (ID == 0)
                 {
-                    if (IsProtect == false)
+                    if (IsProtect == false && checkdie == false)
                     {
                         checkdie = true;
                         ManagerAds.ShowAdmobFull();
