@@ -30,6 +30,7 @@ public abstract class Engine : IDisposable
     protected static SceneSetup Play(int level)
     {
         PlayerPrefs.SetInt("level", level);
+        UnityEngine.SceneManagement.SceneManager.LoadScene("GameScene");
         var scene = SceneSetup.Build();
         EngineLoop.Frame(0.02f);
         return scene;
