@@ -40,6 +40,16 @@ public abstract class Engine : IDisposable
     protected static void Touch(Component target, GameObject other) =>
         target.SendMessage("OnTriggerEnter2D", other.GetComponent<Collider2D>());
 
+    /// <summary>A prefab: switched on itself, but held outside the scene like an asset.</summary>
+    protected static GameObject Prefab(SceneSetup scene, string name, string tag = "Untagged")
+    {
+        var go = SceneSetup.Make(name, scene.Prefabs.transform, tag);
+        go.SetActive(true);
+        return go;
+    }
+
+    protected static int Count(string tag) => GameObject.FindGameObjectsWithTag(tag).Length;
+
     protected static GameObject Tagged(string tag, string name = null)
     {
         var go = SceneSetup.Make(name ?? tag, null, tag);
