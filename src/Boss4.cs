@@ -40,7 +40,7 @@ public class Boss4 : MonoBehaviour
         ani.Play("boss4_100");
         RavenFly();
         // BossFire fires at once and then every second. StopAllCoroutines does not cancel this
-        // repeat.
+        // repeat, so BossDie cancels it.
         InvokeRepeating("BossFire", 0f, 1f);
     }
     public void BossFire()
@@ -135,6 +135,7 @@ public class Boss4 : MonoBehaviour
     /// </summary>
     IEnumerator BossDie()
     {
+        CancelInvoke("BossFire");
         Player.Instance.isPlaying = false;
         GetComponent<SpriteRenderer>().enabled = false;
         GetComponent<CircleCollider2D>().enabled = false;
