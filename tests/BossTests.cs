@@ -133,12 +133,16 @@ public class BossTests : Engine
     public void Boss4DeathShowsTheVictoryPanel()
     {
         var boss = BuildBoss4();
+        Touch(boss, Tagged("Active"));
+        Run(3.1f);
         s.Player.haveBoomerang = true;
         Touch(boss, Tagged("playerwepon"));
         Touch(boss, Tagged("boomerangPlayer"));
         Assert.False(boss.GetComponent<CircleCollider2D>().enabled);
+        int shots = Count("danboss");
         Run(3.1f);
         Assert.True(s.Game.victory.activeSelf);
+        Assert.Equal(shots, Count("danboss"));
         Assert.Equal(1, PlayerPrefs.GetInt("NumBoomerang"));
         Assert.Equal(16, PlayerPrefs.GetInt("level"));
     }
