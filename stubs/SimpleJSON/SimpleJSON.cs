@@ -62,6 +62,5 @@ namespace SimpleJSON
         public static bool operator !=(JSONNode a, object b) => !(a == b);
         public override bool Equals(object obj) => this == obj;
         public override int GetHashCode() => base.GetHashCode();
-        public override string ToString() => missing ? "" : element.GetRawText();
     }
 }

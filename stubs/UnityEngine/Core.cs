@@ -22,7 +22,6 @@ namespace UnityEngine
         public static implicit operator bool(Object o) => o != null;
         public override bool Equals(object other) => other is Object o ? this == o : other == null && destroyed;
         public override int GetHashCode() => base.GetHashCode();
-        public override string ToString() => name;
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
@@ -32,11 +31,6 @@ namespace UnityEngine
             clone.transform.rotation = rotation;
             Lifecycle.Activate(clone);
             return original is GameObject ? clone as T : clone.GetComponent(original.GetType()) as T;
-        }
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            var go = original as GameObject ?? (original as Component).gameObject;
-            return Instantiate(original, go.transform.position, go.transform.rotation);
         }
         public static void Destroy(Object obj) => EngineLoop.destroyQueue.Add(obj);
         public static void DestroyImmediate(Object obj) => Lifecycle.DestroyNow(obj);
@@ -167,7 +161,7 @@ namespace UnityEngine
             get => parent_ == null ? localPosition : parent_.position + localPosition;
             set => localPosition = parent_ == null ? value : value - parent_.position;
         }
-        public Transform parent { get => parent_; set => SetParent(value); }
+        public Transform parent => parent_;
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
         public Transform FindChild(string name) => children.FirstOrDefault(c => c.gameObject.name == name);
@@ -203,10 +197,10 @@ namespace UnityEngine
             return cache[(type, name)] = found;
         }
 
-        public static object Call(Component c, string name)
+        public static void Call(Component c, string name)
         {
             var m = Find(c.GetType(), name);
-            return m != null && m.GetParameters().Length == 0 ? m.Invoke(c, null) : null;
+            if (m != null && m.GetParameters().Length == 0) m.Invoke(c, null);
         }
 
         public static IEnumerable<GameObject> Subtree(GameObject go) =>

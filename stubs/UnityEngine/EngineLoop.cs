@@ -19,7 +19,6 @@ namespace UnityEngine
         public static void Frame(float seconds)
         {
             frameCount++;
-            Time.unscaledDeltaTime = seconds;
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
             Time.realtimeSinceStartup += seconds;
@@ -62,7 +61,7 @@ namespace UnityEngine
             invokes.Clear();
             destroyQueue.Clear();
             frameCount = 0;
-            Time.time = Time.deltaTime = Time.realtimeSinceStartup = Time.unscaledDeltaTime = 0;
+            Time.time = Time.deltaTime = Time.realtimeSinceStartup = 0;
             Time.timeScale = 1;
             Input.Clear();
         }
@@ -75,11 +74,11 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float deltaTime, time, timeScale = 1, realtimeSinceStartup, unscaledDeltaTime;
+        public static float deltaTime, time, timeScale = 1, realtimeSinceStartup;
         public static float fixedDeltaTime = 0.02f;
     }
 
-    public enum KeyCode { None, Space, Escape, D, LeftArrow, RightArrow, UpArrow, DownArrow }
+    public enum KeyCode { Space, Escape, D }
 
     public static class Input
     {

@@ -99,6 +99,5 @@ namespace UnityEngine
         static readonly System.Random rng = new System.Random();
         /// <summary>The top value is excluded.</summary>
         public static int Range(int min, int max) => rng.Next(min, max);
-        public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
     }
 }

@@ -17,7 +17,6 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public float progress { get; internal set; }
-        public bool isDone => progress >= 1;
     }
 
     /// <summary>Resources/ beside the program: text assets as .json or .txt, sprites as image files.</summary>
