@@ -73,7 +73,7 @@ public class HudTests : Engine
         Assert.Equal(2, snap.GetComponent<HorizontalScrollSnap>().CurrentPage);
     }
 
-    HomeButton BuildSoundButtons(ManagerSound sound)
+    HomeButton BuildSoundButtons()
     {
         var go = SceneSetup.Make("HomeButton");
         var home = go.AddComponent<HomeButton>();
@@ -94,7 +94,7 @@ public class HudTests : Engine
         PlayerPrefs.SetInt("Music", 0);
         var s = Play(1);
         Assert.False(s.Sound.Backgound.isPlaying);
-        var home = BuildSoundButtons(s.Sound);
+        var home = BuildSoundButtons();
         Assert.Equal("musicoff", home.music.sprite.name);
         Assert.Equal("soundon", home.sound.sprite.name);
 
