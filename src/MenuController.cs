@@ -112,7 +112,8 @@ public class MenuController : MonoBehaviour {
 		Control.SetActive(true);
 		Game.SetActive(true);
 		DataController.Instance.LoadData(state);
-		GameController.Instance.LoadMap(3);
+		GameController.Instance.lv = state;
+		GameController.Instance.LoadMap(state);
     }
 }
 

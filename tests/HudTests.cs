@@ -56,7 +56,7 @@ public class HudTests : Engine
     {
         var s = Play(1);
         var snap = SceneSetup.Make("Snap");
-        for (int i = 0; i < 3; i++) SceneSetup.Make("Page" + i, snap.transform);
+        for (int i = 0; i < 4; i++) SceneSetup.Make("Page" + i, snap.transform);
         snap.AddComponent<HorizontalScrollSnap>();
         snap.SetActive(true);
         s.Menu.Control.SetActive(false);
@@ -71,6 +71,13 @@ public class HudTests : Engine
         Assert.True(s.Menu.Control.activeSelf);
         Assert.True(s.Menu.Game.activeSelf);
         Assert.Equal(2, snap.GetComponent<HorizontalScrollSnap>().CurrentPage);
+        Assert.Equal(2, s.Game.lv);
+        Assert.True(s.Game.transform.FindChild("win").gameObject.activeSelf);
+
+        s.Menu.ButtonStateClick(3);
+        Assert.Equal(3, s.Game.lv);
+        Assert.True(s.Game.transform.FindChild("wincat").gameObject.activeSelf);
+        Assert.False(s.Game.transform.FindChild("win").gameObject.activeSelf);
     }
 
     HomeButton BuildSoundButtons()
