@@ -103,17 +103,16 @@ public class SceneSetup
         s.Player.GroundCheckCat = Child(hero, "GroundCheckCat").transform;
         s.Player.GroundCheckThuong = Child(hero, "GroundCheckThuong").transform;
         s.Player.GroundCheckVantruot = Child(hero, "GroundCheckVantruot").transform;
-        s.Player.BoxThuong = Child(hero, "BoxThuong");
-        s.Player.BoxThuong.AddComponent<BoxCollider2D>();
+        s.Player.BoxThuong = Box(hero, "BoxThuong", "Player", false);
         Child(s.Player.BoxThuong, "Head").AddComponent<CircleCollider2D>();
-        s.Player.BoxRongThuong = Child(hero, "BoxRongThuong");
-        s.Player.BoxRongLua = Child(hero, "BoxRongLua");
-        s.Player.BoxRongCat = Child(hero, "BoxRongCat");
-        s.Player.BoxVantruot = Child(hero, "BoxVantruot");
+        s.Player.BoxRongThuong = Box(hero, "BoxRongThuong", "Player", false);
+        s.Player.BoxRongLua = Box(hero, "BoxRongLua", "Player", false);
+        s.Player.BoxRongCat = Box(hero, "BoxRongCat", "Player", false);
+        s.Player.BoxVantruot = Box(hero, "BoxVantruot", "Player", false);
         s.Player.BoxNone = Child(hero, "BoxNone");
         s.Player.animator = Child(hero, "Sprite");
         s.Player.animator.AddComponent<SpriteRenderer>();
-        s.Player.KL3bullet = Child(hero, "CatAttack");
+        s.Player.KL3bullet = Box(hero, "CatAttack", "playerwepon", true);
         s.Player.KL3bullet.SetActive(false);
         s.Player.helthbar = Child(hero, "HealthBar");
         s.Player.HealthyBar = new List<GameObject>();
@@ -163,6 +162,15 @@ public class SceneSetup
     {
         var go = Make(name, parent.transform);
         go.SetActive(true);
+        return go;
+    }
+
+    /// <summary>A switched-on child with a box collider and that tag, as the hero's hit boxes are.</summary>
+    static GameObject Box(GameObject parent, string name, string tag, bool trigger)
+    {
+        var go = Child(parent, name);
+        go.tag = tag;
+        go.AddComponent<BoxCollider2D>().isTrigger = trigger;
         return go;
     }
 }

@@ -35,7 +35,7 @@ public class BossTests : Engine
         Touch(boss, Tagged("playerwepon"));
         Assert.Equal(100, boss.healthboss);
 
-        boss.SendMessage("OnTriggerExit2D", Tagged("Player").GetComponent<Collider2D>());
+        boss.SendMessage("OnTriggerExit2D", s.Player.BoxThuong.GetComponent<Collider2D>());
         Run(1.1f);
         Assert.True(boss.ani.enabled);
         Assert.True(boss.ani.GetCurrentAnimatorStateInfo(0).IsName("Boss1_attack"));
@@ -59,7 +59,7 @@ public class BossTests : Engine
     public void BossDeathBanksRewardsAndOpensTheNextLevel()
     {
         var boss = BuildBoss(BossManager.Boss.Boss1);
-        boss.SendMessage("OnTriggerExit2D", Tagged("Player").GetComponent<Collider2D>());
+        boss.SendMessage("OnTriggerExit2D", s.Player.BoxThuong.GetComponent<Collider2D>());
         Run(4.1f);
         s.Player.haveWepon = true;
         s.Player.ID = 3;
@@ -84,7 +84,7 @@ public class BossTests : Engine
     public void Boss2FiresThenMovesToItsNextSlot()
     {
         var boss = BuildBoss(BossManager.Boss.Boss2);
-        boss.SendMessage("OnTriggerExit2D", Tagged("Player").GetComponent<Collider2D>());
+        boss.SendMessage("OnTriggerExit2D", s.Player.BoxThuong.GetComponent<Collider2D>());
         Run(1.1f);
         Assert.True(boss.GetComponent<SpriteRenderer>().enabled);
         Run(8);

@@ -96,16 +96,37 @@ public class EnemyTests : Engine
     }
 
     [Fact]
-    public void ProtectedHeroShattersWhatHeTouches()
+    public void ProtectedHeroShattersWhatHisHitBoxTouches()
     {
         var snail = Spawn(enemy.Enemy.snail);
-        Touch(snail, Tagged("Player"));
+        Touch(snail, s.Player.BoxThuong);
         EngineLoop.Frame(0.02f);
         Assert.True(snail.live);
         s.Player.IsProtect = true;
-        Touch(snail, Tagged("Player"));
+        Touch(snail, s.Player.BoxThuong);
         EngineLoop.Frame(0.02f);
         Assert.True(snail == null);
-        Assert.Equal(1, Count("breakstone"));
+
+        s.Player.ID = 1;
+        s.Player.SetBox(1);
+        var next = Spawn(enemy.Enemy.snail);
+        Touch(next, s.Player.BoxRongThuong);
+        EngineLoop.Frame(0.02f);
+        Assert.True(next == null);
+        Assert.Equal(2, Count("breakstone"));
+    }
+
+    [Fact]
+    public void CatAttackKillsWhatItTouches()
+    {
+        var snail = Spawn(enemy.Enemy.snail);
+        s.Player.ID = 3;
+        s.Player.SetBox(3);
+        s.Player.AttackDown();
+        EngineLoop.Frame(0.02f);
+        Assert.True(s.Player.KL3bullet.activeSelf);
+        Touch(snail, s.Player.KL3bullet);
+        Assert.False(snail.live);
+        Assert.Equal(4, snail.Rigd.gravityScale);
     }
 }

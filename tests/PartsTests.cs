@@ -58,6 +58,20 @@ public class PartsTests : Engine
     }
 
     [Fact]
+    public void HiddenEggShowsWhenTheHeroLeavesItGoingUp()
+    {
+        var s = Play(1);
+        var egg = BuildEgg(s);
+        var sprite = egg.GetComponent<SpriteRenderer>();
+        sprite.sprite = null;
+        egg.OnTriggerExit2D(s.Player.BoxThuong.GetComponent<Collider2D>());
+        Assert.Null(sprite.sprite);
+        s.Player.Rigd.velocity = new Vector2(0, 2);
+        egg.OnTriggerExit2D(s.Player.BoxThuong.GetComponent<Collider2D>());
+        Assert.Equal("egg", sprite.sprite.name);
+    }
+
+    [Fact]
     public void ShieldProtectsForTenSecondsWhileFollowingThenDriftsAway()
     {
         var s = Play(1);
@@ -126,7 +140,7 @@ public class PartsTests : Engine
         hint.SetActive(true);
         Touch(hint.GetComponent<hoanguoc>(), Tagged("Monster"));
         Assert.False(hidden.activeSelf);
-        Touch(hint.GetComponent<hoanguoc>(), Tagged("Player"));
+        Touch(hint.GetComponent<hoanguoc>(), s.Player.BoxThuong);
         Assert.True(hidden.activeSelf);
 
         var effect = Prefab(s, "CoinEffect");
