@@ -4,12 +4,10 @@ using UnityEngine;
 
 public static class AdMobAndroid
 {
-    public static bool bannerHidden;
     public static int interstitialsShown;
 
     public static void hideBanner(bool shouldHide)
     {
-        bannerHidden = shouldHide;
         Debug.Log("AdMob banner hidden: " + shouldHide);
     }
 

@@ -8,10 +8,10 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    public enum Ease { Unset, Linear, InQuad, OutQuad, InOutQuad }
+    public enum Ease { Linear, OutQuad }
     public enum PathType { Linear, CatmullRom }
-    public enum PathMode { Ignore, Full3D, TopDown2D, Sidescroller2D }
-    public enum LoopType { Restart, Yoyo, Incremental }
+    public enum PathMode { Full3D, TopDown2D }
+    public enum LoopType { Restart, Yoyo }
 
     public delegate void TweenCallback();
     public delegate void TweenCallback<in T>(T value);
@@ -142,8 +142,6 @@ namespace DG.Tweening.Core.Easing
             switch (easeType)
             {
                 case Ease.Linear: return t;
-                case Ease.InQuad: return t * t;
-                case Ease.InOutQuad: return t < 0.5f ? 2 * t * t : 1 - 2 * (1 - t) * (1 - t);
                 default: return 1 - (1 - t) * (1 - t);
             }
         }

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine's built-in components and assets (not rebuilt here). Physics is
 // not simulated and nothing is drawn or heard: these keep the state that the scripts set and read.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -66,11 +65,9 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         string state;
-        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
         public void Play(string stateName) => state = stateName;
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(state);
-        public void SetBool(string name, bool value) => bools[name] = value;
-        public bool GetBool(string name) => bools.TryGetValue(name, out var value) && value;
+        public void SetBool(string name, bool value) { }
         public void Update(float deltaTime) { }
     }
 
@@ -132,7 +129,7 @@ namespace UnityEngine
         }
     }
 
-    public enum ThreadPriority { Low, BelowNormal, Normal, High }
+    public enum ThreadPriority { Low, Normal }
 
     public static class Application
     {
