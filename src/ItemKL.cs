@@ -47,6 +47,8 @@ public class ItemKL : MonoBehaviour
     }
     public void KLCatOnClick()
     {
+        // Without the bonus manager there is no slot to fill or clear, so the click spends nothing.
+        if (ManagerItemBonus.Ins == null) return;
         // With stock, the click spends one and equips. With none, it can only unequip.
         if (NumKLCat > 0)
         {
@@ -72,6 +74,7 @@ public class ItemKL : MonoBehaviour
     }
     public void KLLuaOnClick()
     {
+        if (ManagerItemBonus.Ins == null) return;
         if (NumKlLua > 0)
         {
             isLuaClick = true;
@@ -97,6 +100,7 @@ public class ItemKL : MonoBehaviour
     }
     public void KLThuongOnClick()
     {
+        if (ManagerItemBonus.Ins == null) return;
         if (NumKLThuong > 0)
         {
             isThuongClick = true;
@@ -185,7 +189,10 @@ public class ItemKL : MonoBehaviour
                         default:
                             break;
                     }
-                    PlayerShopAnimation.Ins.PlayDefault();
+                    if (PlayerShopAnimation.Ins != null)
+                    {
+                        PlayerShopAnimation.Ins.PlayDefault();
+                    }
                     ManagerItemBonus.Ins.LsBonus[1] = 0;
                 }
 
@@ -267,7 +274,10 @@ public class ItemKL : MonoBehaviour
                         default:
                             break;
                     }
-                    PlayerShopAnimation.Ins.PlayDefault();
+                    if (PlayerShopAnimation.Ins != null)
+                    {
+                        PlayerShopAnimation.Ins.PlayDefault();
+                    }
                     ManagerItemBonus.Ins.LsBonus[1] = 0;
                 }
 

@@ -38,6 +38,8 @@ public class ItemVK : MonoBehaviour
     }
     public void RiuOnClick()
     {
+        // Without the bonus manager there is no slot to fill or clear, so the click spends nothing.
+        if (ManagerItemBonus.Ins == null) return;
         if (NumRiu > 0)
         {
             isRiuClick = true;
@@ -66,6 +68,7 @@ public class ItemVK : MonoBehaviour
     }
     public void BoomerangOnClick()
     {
+        if (ManagerItemBonus.Ins == null) return;
         if (NumBoomerang > 0)
         {
             isBoomerClick = true;

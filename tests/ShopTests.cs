@@ -79,6 +79,22 @@ public class ShopTests : Engine
         Assert.Equal(0, bonus.LsBonus[1]);
     }
 
+    [Fact]
+    public void MountClicksWithoutPreviewOrBonusManagerKeepTheStock()
+    {
+        var shop = BuildMounts(5, 0, 0);
+        PlayerShopAnimation.Ins = null;
+        Click(shop.KLTHuong);
+        Click(shop.KLTHuong);
+        Assert.Equal(5, PlayerPrefs.GetInt("NumKLThuong"));
+        Assert.Equal(0, bonus.LsBonus[1]);
+
+        ManagerItemBonus.Ins = null;
+        Click(shop.KLTHuong);
+        Assert.Equal(5, PlayerPrefs.GetInt("NumKLThuong"));
+        Assert.Equal("X5", Label(shop.KLTHuong));
+    }
+
     ItemVK BuildWeapons(int riu, int boomerang)
     {
         PlayerPrefs.SetInt("NumRiu", riu);
