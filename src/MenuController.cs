@@ -53,13 +53,14 @@ public class MenuController : MonoBehaviour {
     public void BtnHome()
     {
         // timeScale is global and survives scene loads, so a paused game must be unfrozen before
-        // leaving.
+        // leaving, here and on restart.
         Time.timeScale = 1f;
         ManagerAds.ShowAdmobFull();
         SceneManager.LoadScene("MainMenu");
     }
     public void BtnRestart()
     {
+        Time.timeScale = 1f;
         SceneManager.LoadScene("Map");
     }
 

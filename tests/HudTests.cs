@@ -34,6 +34,16 @@ public class HudTests : Engine
     }
 
     [Fact]
+    public void RestartWhilePausedUnfreezesTimeAndOpensMap()
+    {
+        var s = Play(1);
+        Click(s.Menu.btnPause);
+        s.Menu.BtnRestart();
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal("Map", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
     public void SettingOpensAndClosesAndEscapeLeavesTheLevelPanel()
     {
         var s = Play(1);
