@@ -30,6 +30,7 @@ public class BossFlower : MonoBehaviour
     public GameObject BossDieEffect;
     public int leve;
     public Material material;
+    bool active;
     // Start is called before the first frame update
     void Start()
     {
@@ -55,8 +56,10 @@ public class BossFlower : MonoBehaviour
 
     public void OnTriggerEnter2D(Collider2D collision)
     {
-        if (collision.tag == "Active")
+        // Only the first entry starts the attack loop, so a second one cannot run beside it.
+        if (collision.tag == "Active" && !active)
         {
+            active = true;
             StartCoroutine(BossFlowerAttack());
         }
     }
@@ -80,8 +83,9 @@ public class BossFlower : MonoBehaviour
         else if (healthbossflow <= 0)
         {
             // This ends the attack loop and any running flash together before the death sequence
-            // starts.
+            // starts, and puts the normal look back on the shared material.
             StopAllCoroutines();
+            material.shader = S2;
             StartCoroutine(BossDieFlow());
         }
     }

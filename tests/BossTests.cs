@@ -182,6 +182,7 @@ public class BossTests : Engine
     {
         var flower = BuildFlower();
         Touch(flower, Tagged("Active"));
+        Touch(flower, Tagged("Active"));
         Assert.True(flower.Flower1.GetCurrentAnimatorStateInfo(0).IsName("BossFlower_100"));
         Run(3.1f);
         Assert.True(flower.Flower1s.GetComponent<CircleCollider2D>().enabled);
