@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using DG.Tweening;
 using SimpleJSON;
@@ -526,8 +527,8 @@ public class GameController : MonoBehaviour
             GameObject collider = new GameObject();
             collider.transform.SetParent(transform);
             List<Vector2> points = new List<Vector2>();
-            float x = (float) Convert.ToDouble(item["x"].Value);
-            float y = (float) Convert.ToDouble(item["y"].Value);
+            float x = (float) Convert.ToDouble(item["x"].Value, CultureInfo.InvariantCulture);
+            float y = (float) Convert.ToDouble(item["y"].Value, CultureInfo.InvariantCulture);
             // Tested against null, so an object without a polygon key falls through and gets no
             // collider.
             if (item["polygon"] != null)
@@ -553,7 +554,7 @@ public class GameController : MonoBehaviour
                 {
                     // Map y grows downward while world y grows upward, so y is negated. Example:
                     // (280, 112) becomes (2.8, −1.12).
-                    points.Add(new Vector2((float) Convert.ToDouble(item1["x"].Value) / 100f,-(float) Convert.ToDouble(item1["y"].Value) / 100f));
+                    points.Add(new Vector2((float) Convert.ToDouble(item1["x"].Value, CultureInfo.InvariantCulture) / 100f,-(float) Convert.ToDouble(item1["y"].Value, CultureInfo.InvariantCulture) / 100f));
                 }
 
                 polygonCollider2D.points = points.ToArray();
@@ -576,8 +577,8 @@ public class GameController : MonoBehaviour
         {
             foreach (XmlNode item in objectGroup.SelectNodes("object"))
             {
-                float x = (float) Convert.ToDouble(item.Attributes["x"].Value);
-                float y = (float) Convert.ToDouble(item.Attributes["y"].Value);
+                float x = (float) Convert.ToDouble(item.Attributes["x"].Value, CultureInfo.InvariantCulture);
+                float y = (float) Convert.ToDouble(item.Attributes["y"].Value, CultureInfo.InvariantCulture);
                 if (item.SelectSingleNode("polygon") != null)
                 {
                     GameObject collider = new GameObject();
@@ -588,8 +589,8 @@ public class GameController : MonoBehaviour
                         .ToCharArray(), StringSplitOptions.RemoveEmptyEntries))
                     {
                         string[] _point = point.Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
-                        points.Add(new Vector2(Convert.ToSingle(_point[0]) / 100,
-                            -1f * Convert.ToSingle(_point[1]) / 100));
+                        points.Add(new Vector2(Convert.ToSingle(_point[0], CultureInfo.InvariantCulture) / 100,
+                            -1f * Convert.ToSingle(_point[1], CultureInfo.InvariantCulture) / 100));
                     }
 
                     polyCollider.points = points.ToArray();

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -65,7 +66,9 @@ public class LevelTests : Engine
     {
         var file = Path.Combine(AppContext.BaseDirectory, "Resources", "Maps", "level90.json");
         File.WriteAllText(file, "{\"width\":1,\"height\":1,\"layers\":[{\"data\":[0]},{\"data\":[0]},{\"data\":[0]},{\"objects\":["
-            + "{\"x\":100,\"y\":50,\"polygon\":[{\"x\":0,\"y\":0},{\"x\":20,\"y\":40}],\"properties\":{\"cat\":\"1\"}},{\"x\":5,\"y\":5}]}]}");
+            + "{\"x\":100,\"y\":50,\"polygon\":[{\"x\":0,\"y\":0},{\"x\":20,\"y\":40},{\"x\":12.5,\"y\":0.5}],\"properties\":{\"cat\":\"1\"}},{\"x\":5,\"y\":5}]}]}");
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         try
         {
             var scene = Play(1);
@@ -76,9 +79,14 @@ public class LevelTests : Engine
             Assert.True(cat.GetComponent<PolygonCollider2D>().isTrigger);
             Assert.Null(cat.GetComponent<PlatformEffector2D>());
             Assert.Equal(new Vector2(0.2f, -0.4f), cat.GetComponent<PolygonCollider2D>().points[1]);
+            Assert.Equal(new Vector2(0.125f, -0.005f), cat.GetComponent<PolygonCollider2D>().points[2]);
             Assert.Equal(new Vector3(0.72f, -0.22f), cat.transform.position);
         }
-        finally { File.Delete(file); }
+        finally
+        {
+            File.Delete(file);
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 
     [Fact]
