@@ -53,8 +53,9 @@ public class ManagerMapLevel : MonoBehaviour {
 
     void SetScollView()
     {
-        // Target is the current stage's x over 2800, e.g. x 1400 gives 0.5.
-        StartCoroutine("MoveToTarget", LsLevel[level - 1].gameObject.GetComponent<RectTransform>().anchoredPosition.x/ 2800);
+        // Target is the current stage's x over 2800, e.g. x 1400 gives 0.5, and at most 1, the end
+        // of the scroll range.
+        StartCoroutine("MoveToTarget", Mathf.Clamp01(LsLevel[level - 1].gameObject.GetComponent<RectTransform>().anchoredPosition.x/ 2800));
     }
     IEnumerator MoveToTarget(float value)
     {

@@ -102,6 +102,11 @@ public class MenuTests : Engine
         Assert.Equal(new Vector3(10, 0), map.Player.transform.position);
         Run(3);
         Assert.InRange(map.Scroll.horizontalNormalizedPosition, 1000 / 2800f - 0.1f, 1000 / 2800f);
+
+        map.LsLevel[5].GetComponent<RectTransform>().anchoredPosition = new Vector2(3400, 0);
+        map.MovePlayer(6);
+        Run(6);
+        Assert.InRange(map.Scroll.horizontalNormalizedPosition, 0.9f, 0.95f);
     }
 
     [Fact]

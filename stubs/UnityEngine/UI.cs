@@ -40,6 +40,8 @@ namespace UnityEngine.UI
     }
     public class ScrollRect : Behaviour
     {
-        public float horizontalNormalizedPosition;
+        float position;
+        // The content cannot scroll past either end, so the position stays between 0 and 1.
+        public float horizontalNormalizedPosition { get => position; set => position = Mathf.Clamp01(value); }
     }
 }
