@@ -91,6 +91,9 @@ public class enemy : MonoBehaviour {
 			GetComponent<BoxCollider2D>().enabled = false;
 		}
 		Rigd.AddForce (new Vector2 (200f, 350f));
+		// Repeated jumps and coroutines end with the enemy, so the body only falls.
+		CancelInvoke ();
+		StopAllCoroutines ();
 	}
 
 
@@ -336,10 +339,12 @@ public class enemy : MonoBehaviour {
 			if (live == true) {
 				if (monster == Enemy.bigstone) {
 					// The boomerang breaks stones whatever the player ID.
+					live = false;
 					Instantiate (breakstone, transform.position, transform.rotation);
 					Destroy (gameObject);
 				}
 				else if (monster == Enemy.stone) {
+					live = false;
 					Instantiate (breakstone, transform.position, transform.rotation);
 					Destroy (gameObject);
 				}

@@ -72,6 +72,16 @@ public class EnemyTests : Engine
         Touch(snail, Tagged("boomerangPlayer"));
         Assert.False(snail.live);
         Assert.Equal(4, snail.Rigd.gravityScale);
+
+        var kangaroo = Spawn(enemy.Enemy.kangaroo);
+        Touch(kangaroo, Tagged("Active"));
+        Touch(kangaroo, Tagged("playerwepon"));
+        var snake = Spawn(enemy.Enemy.snake);
+        snake.OnTriggerExit2D(Tagged("Active").GetComponent<Collider2D>());
+        Touch(snake, Tagged("boomerangPlayer"));
+        Run(4.1f);
+        Assert.Equal(new Vector2(4, 7), kangaroo.Rigd.velocity);
+        Assert.Equal(4, snake.Rigd.gravityScale);
     }
 
     [Fact]

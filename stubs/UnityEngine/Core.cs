@@ -145,6 +145,7 @@ namespace UnityEngine
         public void Invoke(string methodName, float time) => EngineLoop.invokes.Add(new Invocation { owner = this, method = methodName, due = Time.time + time, rate = -1 });
         public void InvokeRepeating(string methodName, float time, float repeatRate) => EngineLoop.invokes.Add(new Invocation { owner = this, method = methodName, due = Time.time + time, rate = repeatRate });
         public void CancelInvoke(string methodName) => EngineLoop.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
+        public void CancelInvoke() => EngineLoop.invokes.RemoveAll(i => i.owner == this);
     }
 
     public class Transform : Component, IEnumerable
