@@ -1810,7 +1810,7 @@ public class Player : MonoBehaviour
 
     IEnumerator PlayerDieFire()
     {
-        isPlaying = true;
+        isPlaying = false;
         animator.GetComponent<SpriteRenderer>().sortingOrder = 9;
         Ani.Play("playerdie_fire");
         Rigd.gravityScale = 0;
