@@ -34,7 +34,7 @@ public class DataController : MonoBehaviour
 
     public void CreateScoreUp(Vector2 pos, int score)
     {
-        GameObject scoreup = ScoreUp.Spawn((Vector3)(pos));
+        GameObject scoreup = ScoreUp.Spawn(pos);
         scoreup.GetComponent<ScoreController>().Init(score);
         MenuController.Instance.SetScore(score);
        

@@ -78,8 +78,6 @@ public class Player : MonoBehaviour
     public GameObject animator;
     public GameObject GameOver;
 
-    private static Dictionary<string, int> fu;
-
     void Awake()
     {
         Instance = this;
@@ -1218,31 +1216,31 @@ public class Player : MonoBehaviour
                 break;
             case "apple":
                 ManagerSound.Instance.PlaySoundEffect(Sounds.eat);
-                DataController.Instance.CreateScoreUp((Vector2)(collider.transform.position + new Vector3(0, 1, 0)), 30);
+                DataController.Instance.CreateScoreUp(collider.transform.position + new Vector3(0, 1, 0), 30);
                 CongMau(1);
                 collider.Recycle();
                 break;
             case "banana":
                 ManagerSound.Instance.PlaySoundEffect(Sounds.eat);
-                DataController.Instance.CreateScoreUp((Vector2)(collider.transform.position + new Vector3(0, 1, 0)), 40);
+                DataController.Instance.CreateScoreUp(collider.transform.position + new Vector3(0, 1, 0), 40);
                 CongMau(1);
                 collider.Recycle();
                 break;
             case "grape":
                 ManagerSound.Instance.PlaySoundEffect(Sounds.eat);
-                DataController.Instance.CreateScoreUp((Vector2)(collider.transform.position + new Vector3(0, 1, 0)), 50);
+                DataController.Instance.CreateScoreUp(collider.transform.position + new Vector3(0, 1, 0), 50);
                 CongMau(2);
                 collider.Recycle();
                 break;
             case "orange":
                 ManagerSound.Instance.PlaySoundEffect(Sounds.eat);
-                DataController.Instance.CreateScoreUp((Vector2)(collider.transform.position + new Vector3(0, 1, 0)), 60);
+                DataController.Instance.CreateScoreUp(collider.transform.position + new Vector3(0, 1, 0), 60);
                 CongMau(2);
                 collider.Recycle();
                 break;
             case "pineapple":
                 ManagerSound.Instance.PlaySoundEffect(Sounds.eat);
-                DataController.Instance.CreateScoreUp((Vector2)(collider.transform.position + new Vector3(0, 1, 0)), 70);
+                DataController.Instance.CreateScoreUp(collider.transform.position + new Vector3(0, 1, 0), 70);
                 CongMau(3);
                 collider.Recycle();
                 break;
@@ -1975,7 +1973,7 @@ public class Player : MonoBehaviour
     public void ResetPos()
     {
         RaycastHit2D hit = Physics2D.Raycast(transform.position, Vector2.down, 10, LayerCheck);
-        transform.position = (Vector3)(hit.point + Vector2.up);
+        transform.position = hit.point + Vector2.up;
         Camera.main.transform.position = new Vector3(transform.position.x + 3, -7.4f, -10);
     }
 }
